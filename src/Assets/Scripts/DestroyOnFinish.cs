@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class DestroyOnFinish : MonoBehaviour
+{
+    Transform tr;
+    ParticleSystem ps;
+	// Use this for initialization
+	void Awake ()
+    {
+        ps = GetComponent<ParticleSystem>();	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        if (!ps.IsAlive())
+            {
+            }
+	}
+}
