@@ -176,6 +176,7 @@ public class Core : MonoBehaviour
         mc_Keepgame_GUI.cristal_count.text = string.Empty + (int)(touch_scores / 20);
         if (crystals < (int)(touch_scores / 20))
         {
+            isCristalPanelOpenFromMenu = false;
             mc_Keepgame_GUI.gameObject.SetActive(false);
             mc_Cristal_GUI.SetActive(true);
             return;
@@ -190,7 +191,7 @@ public class Core : MonoBehaviour
     {
         Invoke("DelayGameOver", _timeDelay);
         mc_GameOver_GUI.curr_touch_score_label.text = string.Empty + touch_scores;
-        if (best_touch_scores < touch_scores)
+        if (best_touch_scores <= touch_scores)
         {
             best_touch_scores = touch_scores;
             SaveManager.GetInstance().SaveParamsData(best_touch_scores, SaveManager.SaveTypeData.SCORE);
@@ -213,6 +214,7 @@ public class Core : MonoBehaviour
             gameOverCounter_for_Ad = 4;
         }
         mc_Message_GUI.gameObject.SetActive(false);
+        mc_Keepgame_GUI.gameObject.SetActive(false);
         mc_GameOver_GUI.gameObject.SetActive(true);
         mc_Game_GUI.gameObject.SetActive(false);
         UserMotor.GetInstance().SetDirectMotion(UserMotor.DirectMotionType.STOP);

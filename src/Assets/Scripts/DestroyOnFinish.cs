@@ -15,6 +15,7 @@ public class DestroyOnFinish : MonoBehaviour
     {
         if (!ps.IsAlive())
             {
+                Destroy(gameObject);
             }
 	}
 }
