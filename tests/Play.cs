@@ -24,8 +24,8 @@ public static class Play
         Scene.Run("wait " + _seconds.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
-    // Taps along the first path for that long: to the start platform's corner, then from cube to cube.
-    public static void Steer(float _seconds)
+    // Taps along the first path, or the second, for that long: to the start platform's corner, then from cube to cube.
+    public static void Steer(float _seconds, bool _second = false)
     {
         for (float t = 0f; t < _seconds; t += Scene.frame)
         {
@@ -34,7 +34,8 @@ public static class Play
             Vector3 target = pos;
             if (Physics.Raycast(pos, Vector3.down, out hit))
             {
-                List<CubeInfo> path = level.listLevelElementsInWork;
+                Xunit.Assert.False(hit.collider.GetComponent<CubeInfo>().isDestroiyAnim);
+                List<CubeInfo> path = _second ? level.listLevelElementsInWork2 : level.listLevelElementsInWork;
                 target = path[path.FindIndex(c => c.transform.position == hit.collider.transform.position) + 1].transform.position;
                 if (hit.collider.GetComponent<CubeInfo>().isStartElement && (pos.x < 1.6f || pos.z < 1.6f))
                 {
@@ -44,6 +45,12 @@ public static class Play
             bool right = ball.currentMotion == UserMotor.DirectMotionType.RIGHT;
             Scene.Run(right && pos.x >= target.x || !right && pos.z >= target.z ? "tap" : "wait 0");
         }
+    }
+
+    // The panels shown, by name.
+    public static string Showing()
+    {
+        return string.Join(" ", Scene.panels.FindAll(p => p.activeSelf).ConvertAll(p => p.name));
     }
 
     // What the stand-ins print while it runs.

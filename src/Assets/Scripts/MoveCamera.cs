@@ -9,11 +9,14 @@ public class MoveCamera : MonoBehaviour
         offset = transform.position - UserMotor.GetInstance().transform.position;
     }
 
-    // Follows the ball along the path, not down when it falls.
+    // Follows the ball while it rolls along the path, not down when it falls.
     void Update()
     {
-        Vector3 ball = UserMotor.GetInstance().transform.position;
-        transform.position = new Vector3(ball.x + offset.x, transform.position.y, ball.z + offset.z);
+        UserMotor ball = UserMotor.GetInstance();
+        if (ball.currentMotion != UserMotor.DirectMotionType.STOP)
+        {
+            transform.position = new Vector3(ball.transform.position.x + offset.x, transform.position.y, ball.transform.position.z + offset.z);
+        }
     }
 
     public void ReposCamera()
