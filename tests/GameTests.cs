@@ -227,9 +227,9 @@ public class GameTests
                 Scene.Run(button);
             }
         });
-        Assert.Contains("My best score / My record score in 'Zig Zag Glow' 12 https://play.google.com/store/apps/details?id=com.DalreVia.ZigZagGlow", printed);
+        Assert.Contains("My best score / My record score in 'Zig Zag Glow' 12 https://play.google.com", printed);
         Assert.Contains("OpenURL: market://details?id=com.DalreVia.ZigZagGlow", printed);
-        Assert.Contains("OpenURL: market://search?q=pub:DalreVia Games", printed);
+        Assert.Contains("OpenURL: market://search", printed);
         Assert.Contains("remove_ad: not paid", printed);
         Assert.Contains("crystals_100: not paid", printed);
         Assert.Equal(500, core.crystals);

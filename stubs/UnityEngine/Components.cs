@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: camera, renderers, particles, canvas group, audio and box physics.
+// Stand-in for the Unity engine: camera, renderers, particles, canvas group, audio source and box physics.
 using System;
 
 namespace UnityEngine
@@ -61,14 +61,9 @@ namespace UnityEngine
         public float alpha = 1f;
     }
 
-    public class AudioClip : Object
-    {
-    }
-
     // No sound device: playing only marks it playing.
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public bool loop;
         public bool isPlaying;
 
