@@ -10,7 +10,7 @@ public static class Scene
 {
     public const float frame = 1f / 60f;
 
-    // The panels, in the order they are shown.
+    // The panels, in the order they are printed.
     public static List<GameObject> panels = new List<GameObject>();
     static List<GameObject> shown = new List<GameObject>();
 
