@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -19,6 +20,14 @@ public class GameTests
         Assert.Equal("Games played: 3", core.mc_StartMenu_GUI.games_played_label.text);
         Assert.Equal("Best score: 42", core.mc_StartMenu_GUI.best_touch_score_label.text);
         Assert.Equal("7", core.mc_StartMenu_GUI.crystal_label.text);
+
+        // The saves come in after Core has started: the figures load once they do.
+        typeof(SaveManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(Core).GetMethod("LoadParamsData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(core, null);
+        PlayerPrefs.SetInt("CRYSTAL", 9);
+        new GameObject("Save").AddComponent<SaveManager>();
+        Frames(0.1f);
+        Assert.Equal("9", core.mc_StartMenu_GUI.crystal_label.text);
     }
 
     [Fact]

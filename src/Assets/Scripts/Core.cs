@@ -66,6 +66,7 @@ public class Core : MonoBehaviour
             if (SaveManager.GetInstance() != null) break;
             yield return 0;
         }
+        LoadParamsData();
     }
 
     public void SocialShare_btn()
