@@ -25,8 +25,6 @@ public class GeneratorLevel : MonoBehaviour {
 	public Transform effect_background_2;
 	public Transform bacground;
 
-	CubeInfo lastCubeGen;
-
 	static GeneratorLevel instance;
 	public static GeneratorLevel GetInstance(){
 		return instance;
@@ -40,11 +38,11 @@ public class GeneratorLevel : MonoBehaviour {
 		GenerateLevelElements(30);
 	}
 
-	private Color next_rnd = Color.white;
-	private bool ischa;
+	private Color nextColor = Color.white;
+	private bool isChangingColor;
 
 	void Update(){
-		if(ischa){
+		if(isChangingColor){
 			ChangeColorLevel();
 		}
 	}
@@ -54,19 +52,19 @@ public class GeneratorLevel : MonoBehaviour {
 	}
 
 	public void SetRandColorLevel(){
-		next_rnd = listRandomColors[ UnityEngine.Random.Range(0,listRandomColors.Count) ];
-		ischa = true;
+		nextColor = listRandomColors[ UnityEngine.Random.Range(0,listRandomColors.Count) ];
+		isChangingColor = true;
 	}
 
 	public void ChangeColorLevel(){
 		for(int i=0;i<listLevelElementsInWork.Count;i++){
-			listLevelElementsInWork[i].spr_top.color = Color.Lerp(listLevelElementsInWork[i].spr_top.color,next_rnd,Time.deltaTime*1);
+			listLevelElementsInWork[i].spr_top.color = Color.Lerp(listLevelElementsInWork[i].spr_top.color,nextColor,Time.deltaTime);
 		}
 		for(int i=0;i<listLevelElementsInWork2.Count;i++){
-			listLevelElementsInWork2[i].spr_top.color = Color.Lerp(listLevelElementsInWork2[i].spr_top.color,next_rnd,Time.deltaTime*1);
+			listLevelElementsInWork2[i].spr_top.color = Color.Lerp(listLevelElementsInWork2[i].spr_top.color,nextColor,Time.deltaTime);
 		}
-		if(listLevelElementsInWork[0].spr_top.color == next_rnd){
-			ischa = false;
+		if(listLevelElementsInWork[0].spr_top.color == nextColor){
+			isChangingColor = false;
 		}		
 	}
 
@@ -85,7 +83,7 @@ public class GeneratorLevel : MonoBehaviour {
 	}
 
 	public void ReGegenerateLevel(){
-		ischa = false;
+		isChangingColor = false;
 		Core.GetInstance().touch_scores = 0;
 		ChangeColorByDefault();
 		for(int i=0;i<listLevelElementsInWork.Count;i++){
@@ -153,12 +151,12 @@ public class GeneratorLevel : MonoBehaviour {
 
 		if(rnd == 0 || rnd == 1){
 			next_pos = new Vector3(0,0,0.79f);
-			if(_last_pos.z + 0.79f - _last_pos.x > 3.3f || PositinInBuffer(_last_pos.x,_last_pos.z + 0.79f) ){
+			if(_last_pos.z + 0.79f - _last_pos.x > 3.3f || PositionInWork(_last_pos.x,_last_pos.z + 0.79f) ){
 				next_pos = new Vector3(0.79f,0,0);
 			}
 		}else{
 			next_pos = new Vector3(0.79f,0,0);
-			if(_last_pos.x + 0.79f - _last_pos.z > 3.3f || PositinInBuffer(_last_pos.x+0.79f,_last_pos.z) ){
+			if(_last_pos.x + 0.79f - _last_pos.z > 3.3f || PositionInWork(_last_pos.x+0.79f,_last_pos.z) ){
 				next_pos = new Vector3(0,0,0.79f);
 			}
 		}
@@ -205,7 +203,7 @@ public class GeneratorLevel : MonoBehaviour {
 	}
 
 	// check exists position
-	bool PositinInBuffer(float x,float z){
+	bool PositionInWork(float x,float z){
 		foreach(CubeInfo ci in listLevelElementsInWork){
 			if(ci.pos.x == x && ci.pos.z == z){ return true; }
 		}
