@@ -226,7 +226,7 @@ public class Core : MonoBehaviour
 		SoundController.GetInstance().PlaySound(SoundController.SingleType.INTERFACE);
         mc_GameOver_GUI.gameObject.SetActive(false);
         mc_StartMenu_GUI.gameObject.SetActive(true);
-        GeneratorLevel.GetInstance().ReGegenerateLevel();
+        GeneratorLevel.GetInstance().RegenerateLevel();
         mc_StartMenu_GUI.games_played_label.text = "Games played: " + games_played;
         mc_StartMenu_GUI.crystal_label.text = string.Empty + crystals;
     }
@@ -307,7 +307,7 @@ public class Core : MonoBehaviour
 			SoundController.GetInstance().PlaySound(SoundController.SingleType.TXT);
         }
 
-        if (touch_scores == 150 && !mc_Shop_GUI.IsChackOpen(22))
+        if (touch_scores == 150 && !mc_Shop_GUI.IsSkinOpen(22))
         {
             mc_Message_GUI.title.text = "Progress 150 scores!";
             mc_Message_GUI.reward.text = "Skin opened!";
@@ -315,7 +315,7 @@ public class Core : MonoBehaviour
             mc_Shop_GUI.OpenSkinAndShow(22);
 			SoundController.GetInstance().PlaySound(SoundController.SingleType.TXT);
         }
-        else if (touch_scores == 250 && !mc_Shop_GUI.IsChackOpen(24))
+        else if (touch_scores == 250 && !mc_Shop_GUI.IsSkinOpen(24))
         {
             mc_Message_GUI.title.text = "Progress 250 scores!";
             mc_Message_GUI.reward.text = "Skin opened!";
@@ -323,7 +323,7 @@ public class Core : MonoBehaviour
             mc_Shop_GUI.OpenSkinAndShow(24);
 			SoundController.GetInstance().PlaySound(SoundController.SingleType.TXT);
         }
-        else if (touch_scores == 350 && !mc_Shop_GUI.IsChackOpen(26))
+        else if (touch_scores == 350 && !mc_Shop_GUI.IsSkinOpen(26))
         {
             mc_Message_GUI.title.text = "Progress 350 scores!";
             mc_Message_GUI.reward.text = "Skin opened!";
@@ -331,7 +331,7 @@ public class Core : MonoBehaviour
             mc_Shop_GUI.OpenSkinAndShow(26);
 			SoundController.GetInstance().PlaySound(SoundController.SingleType.TXT);
         }
-        else if (touch_scores == 450 && !mc_Shop_GUI.IsChackOpen(28))
+        else if (touch_scores == 450 && !mc_Shop_GUI.IsSkinOpen(28))
         {
             mc_Message_GUI.title.text = "Progress 450 scores!";
             mc_Message_GUI.reward.text = "Skin opened!";
@@ -339,7 +339,7 @@ public class Core : MonoBehaviour
             mc_Shop_GUI.OpenSkinAndShow(28);
 			SoundController.GetInstance().PlaySound(SoundController.SingleType.TXT);
         }
-        else if (touch_scores == 550 && !mc_Shop_GUI.IsChackOpen(30))
+        else if (touch_scores == 550 && !mc_Shop_GUI.IsSkinOpen(30))
         {
             mc_Message_GUI.title.text = "Progress 550 scores!";
             mc_Message_GUI.reward.text = "Skin opened!";
@@ -347,7 +347,7 @@ public class Core : MonoBehaviour
             mc_Shop_GUI.OpenSkinAndShow(30);
 			SoundController.GetInstance().PlaySound(SoundController.SingleType.TXT);
         }
-        else if (touch_scores == 650 && !mc_Shop_GUI.IsChackOpen(32))
+        else if (touch_scores == 650 && !mc_Shop_GUI.IsSkinOpen(32))
         {
             mc_Message_GUI.title.text = "Progress 650 scores!";
             mc_Message_GUI.reward.text = "Skin opened!";
@@ -355,7 +355,7 @@ public class Core : MonoBehaviour
             mc_Shop_GUI.OpenSkinAndShow(32);
 			SoundController.GetInstance().PlaySound(SoundController.SingleType.TXT);
         }
-        else if (touch_scores == 750 && !mc_Shop_GUI.IsChackOpen(34))
+        else if (touch_scores == 750 && !mc_Shop_GUI.IsSkinOpen(34))
         {
             mc_Message_GUI.title.text = "Progress 750 scores!";
             mc_Message_GUI.reward.text = "Skin opened!";

@@ -82,7 +82,7 @@ public class GeneratorLevel : MonoBehaviour {
 		}
 	}
 
-	public void ReGegenerateLevel(){
+	public void RegenerateLevel(){
 		isChangingColor = false;
 		Core.GetInstance().touch_scores = 0;
 		ChangeColorByDefault();

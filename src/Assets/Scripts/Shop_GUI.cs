@@ -9,11 +9,11 @@ public class Shop_GUI : MonoBehaviour
     {
         for (int i = 0; i < skin_locks.Length; i++)
         {
-            skin_locks[i].SetActive(!IsChackOpen(i));
+            skin_locks[i].SetActive(!IsSkinOpen(i));
         }
     }
 
-    public bool IsChackOpen(int _id)
+    public bool IsSkinOpen(int _id)
     {
         return PlayerPrefs.GetInt("Skin_" + _id, 0) == 1;
     }
