@@ -149,7 +149,7 @@ public class Core : MonoBehaviour
         }
         else
         {
-            mc_Keepgame_GUI.cristal_count.text = string.Empty + (int)(touch_scores / 20);
+            mc_Keepgame_GUI.cristal_count.text = string.Empty + touch_scores / 20;
             mc_Keepgame_GUI.gameObject.SetActive(true);
         }
         mc_Cristal_GUI.SetActive(false);
@@ -174,15 +174,15 @@ public class Core : MonoBehaviour
 
     public void ContinueGame()
     {
-        mc_Keepgame_GUI.cristal_count.text = string.Empty + (int)(touch_scores / 20);
-        if (crystals < (int)(touch_scores / 20))
+        mc_Keepgame_GUI.cristal_count.text = string.Empty + touch_scores / 20;
+        if (crystals < touch_scores / 20)
         {
             isCristalPanelOpenFromMenu = false;
             mc_Keepgame_GUI.gameObject.SetActive(false);
             mc_Cristal_GUI.SetActive(true);
             return;
         }
-        crystals -= (int)(touch_scores / 20);
+        crystals -= touch_scores / 20;
         mc_Game_GUI.touch_cristal_label.text = string.Empty + crystals;        
         mc_Keepgame_GUI.gameObject.SetActive(false);
         UserMotor.GetInstance().ContinueMotion();

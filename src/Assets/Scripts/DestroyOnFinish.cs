@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class DestroyOnFinish : MonoBehaviour
 {
-    Transform tr;
     ParticleSystem ps;
 	// Use this for initialization
 	void Awake ()

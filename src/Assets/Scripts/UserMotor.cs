@@ -107,7 +107,7 @@ public class UserMotor : MonoBehaviour
         fallMotion = currentMotion;
         currentMotion = DirectMotionType.STOP;
         Core core = Core.GetInstance();
-        core.mc_Keepgame_GUI.cristal_count.text = string.Empty + (int)(core.touch_scores / 20);
+        core.mc_Keepgame_GUI.cristal_count.text = string.Empty + core.touch_scores / 20;
         core.mc_Keepgame_GUI.gameObject.SetActive(true);
     }
 
