@@ -98,7 +98,7 @@ public class GeneratorLevel : MonoBehaviour {
 		}
 		listLevelElementsInWork.Clear();
 		listLevelElementsInWork2.Clear();
-		start_element.transform.position = new Vector3(0,0,0);
+		start_element.transform.position = Vector3.zero;
 		start_element.isDestroiyAnim = false;
 		start_element.yPosAnim = 0;
 		start_element.gameObject.SetActive(true);
